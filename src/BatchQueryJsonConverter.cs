@@ -49,7 +49,7 @@ namespace SylaNix.Creatio.Client.DataService.JsonConverters
             var jsonObject = JObject.Load(reader);
             var jsonQueryItems = (JArray)jsonObject[_jsonQueryItemsPropertyName];
             // Absent flags default to false.
-            var queryItemInstance = new BatchQuery()
+            var batchQuery = new BatchQuery()
             {
                 Queries = new List<BaseQuery>(),
                 IncludeProcessExecutionData =
@@ -59,7 +59,7 @@ namespace SylaNix.Creatio.Client.DataService.JsonConverters
             // A missing items property gives an empty batch that still carries the flags.
             if (jsonQueryItems == null)
             {
-                return queryItemInstance;
+                return batchQuery;
             }
 
             foreach (var item in jsonQueryItems)
@@ -85,12 +85,12 @@ namespace SylaNix.Creatio.Client.DataService.JsonConverters
                     var queryItem = serializer.Deserialize(item.CreateReader(), itemType);
                     if (queryItem is BaseQuery baseQuery)
                     {
-                        queryItemInstance.Queries.Add(baseQuery);
+                        batchQuery.Queries.Add(baseQuery);
                     }
                 }
             }
 
-            return queryItemInstance;
+            return batchQuery;
         }
 
         /// <inheritdoc />

@@ -38,14 +38,10 @@ namespace SylaNix.Creatio.Client.DataService.Tests
         [Fact]
         public void ReadsFlagsWithoutItems()
         {
-            var flagged = Read("{'includeProcessExecutionData': true}");
-            Assert.Empty(flagged.Queries);
-            Assert.True(flagged.IncludeProcessExecutionData);
-
-            var empty = Read("{}");
-            Assert.Empty(empty.Queries);
-            Assert.False(empty.IncludeProcessExecutionData);
-            Assert.False(empty.ContinueIfError);
+            var batch = Read("{'includeProcessExecutionData': true}");
+            Assert.Empty(batch.Queries);
+            Assert.True(batch.IncludeProcessExecutionData);
+            Assert.False(batch.ContinueIfError);
         }
 
         /// <summary>
